@@ -1,0 +1,16 @@
+using UnityEngine;
+
+namespace MatchThree
+{
+    /// <summary>
+    /// Concrete slot model; its saved state and bindings come entirely from LevelSlotViewModelBase,
+    /// which is not shown here.
+    /// </summary>
+    public class LevelSlotViewModel : LevelSlotViewModelBase
+    {
+        public LevelSlotViewModel(uFrame.Kernel.IEventAggregator aggregator)
+            : base(aggregator)
+        {
+        }
+    }
+}

@@ -1,0 +1,54 @@
+using System.Collections;
+using uFrame.Kernel;
+using UnityEngine;
+using UnityEngine.Events;
+using UniRx;
+using UnityEngine.SceneManagement;
+using uFrame.Attributes;
+using uFrame.IOC;
+using UnityEngine.EventSystems;
+using UnityEngine.Serialization;
+using System;
+namespace MatchThree
+{
+    /// <summary>
+    /// Scene base for the main menu scene; its settings are stored in the shared settings object.
+    /// </summary>
+    public class MainMenuSceneBase : Scene
+    {
+		
+		public override string DefaultKernelScene
+		{
+			get
+			{
+				return "DefaultProjectKernelScene";
+			}
+		}
+        /// <summary>
+        /// Returns null when the stored settings object is not a MainMenuSceneSettings.
+        /// </summary>
+        public virtual MainMenuSceneSettings Settings
+        {
+            get { return _SettingsObject as MainMenuSceneSettings; }
+            set { _SettingsObject = value; }
+        }
+	}
+    /// <summary>
+	/// A default implementation for loading a start menu scene
+	/// </summary>
+	public class MainMenuSceneLoaderBase : SceneLoader<MainMenuScene>
+    {
+		/// <summary>
+		/// Loading and unloading finish immediately and never report progress.
+		/// </summary>
+		protected override IEnumerator LoadScene(MainMenuScene scene, System.Action<float, string> progressDelegate)
+		{
+            yield break;
+		}
+
+		protected override IEnumerator UnloadScene(MainMenuScene scene, System.Action<float, string> progressDelegate)
+		{
+            yield break;
+		}
+	}
+}
