@@ -541,7 +541,7 @@ namespace UnityEngine
             return result;
         }
 
-        private static void Guard(Action action)
+        internal static void Guard(Action action)
         {
             try
             {

@@ -273,7 +273,8 @@ namespace uFrame.MVVM
     }
 
     /// <summary>
-    /// A view: setting ViewModelObject binds it at once, dropping the bindings of the one before.
+    /// A view: setting ViewModelObject binds it at once, dropping the bindings of the one before; an
+    /// exception in Bind is logged, as Unity logs a failing view's own exception.
     /// </summary>
     public class ViewBase : uFrameComponent
     {
@@ -290,7 +291,7 @@ namespace uFrame.MVVM
                 _viewModel = value;
                 value.View = this;
                 InitializeViewModel(value);
-                Bind();
+                Engine.Guard(Bind);
             }
         }
 
