@@ -53,10 +53,6 @@ namespace UnityEngine
         internal bool isAsset;
         private bool active = true;
 
-        public GameObject() : this("GameObject")
-        {
-        }
-
         public GameObject(string name, params Type[] components)
         {
             this.name = name;
@@ -238,7 +234,6 @@ namespace UnityEngine
         public Transform parent
         {
             get { return _parent; }
-            set { SetParent(value); }
         }
 
         public int childCount { get { return children.Count; } }
@@ -311,16 +306,12 @@ namespace UnityEngine
     public enum TextAnchor
     {
         UpperLeft,
-        UpperCenter,
-        MiddleCenter,
     }
 
     public enum KeyCode
     {
         None,
         Escape,
-        Return,
-        Space,
     }
 
     [AttributeUsage(AttributeTargets.Field)]
@@ -705,7 +696,7 @@ namespace UnityEngine.UI
     [Serializable]
     public class RectOffset
     {
-        public int left, right, top, bottom;
+        public int left, right;
     }
 
     public class GridLayoutGroup : Behaviour
@@ -713,15 +704,11 @@ namespace UnityEngine.UI
         public enum Corner
         {
             UpperLeft,
-            UpperRight,
-            LowerLeft,
-            LowerRight,
         }
 
         public enum Axis
         {
             Horizontal,
-            Vertical,
         }
 
         public Corner startCorner;

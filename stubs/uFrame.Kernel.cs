@@ -206,7 +206,6 @@ namespace uFrame.Kernel
             IsKernelLoaded = false;
             Container = new UFrameContainer();
             Container.RegisterInstance(EventAggregator);
-            Container.RegisterInstance(Container);
         }
 
         void Start()

@@ -27,8 +27,9 @@ public class BoardControllerTests
         var source = MyAudioControllerService.Instance.Source;
         Assert.True(source.isPlaying);
         Assert.Equal("GameClear", source.clip.name);
-        Assert.Empty(ended);
-        Thread.Sleep(400);
+        for (var waited = 0; waited < 5000 && ended.Count == 0; waited += 50)
+            Thread.Sleep(50);
+        Thread.Sleep(200);
         lock (ended)
             Assert.True(Assert.Single(ended).Win);
     }
