@@ -29,13 +29,22 @@ public class LevelSelectTests
         Assert.All(categories, c => Assert.True(c.Active && c.IsUnlocked && c.GroupId == 0));
         Assert.Equal(configured.Categories, categories.Select(c => c.Descriptor));
 
-        configured.Categories[1] = null;
-        var printed = Game.Printed(() => Root.InitCategories.OnNext(new InitCategoriesCommand()));
-
-        Assert.Contains("Category Solitaire-1 is null", printed);
+        var spider = configured.Categories[1];
+        configured.Categories.RemoveAt(1);
+        Root.InitCategories.OnNext(new InitCategoriesCommand());
         Assert.Equal(categories, group.Categories);
         Assert.True(categories[0].Active);
         Assert.False(categories[1].Active);
+
+        configured.Categories[0] = null;
+        configured.Categories.Add(spider);
+        var fresh = Game.Resolve<LevelSelectRootController>().CreateLevelSelectRoot();
+        var printed = Game.Printed(() => fresh.InitCategories.OnNext(new InitCategoriesCommand()));
+        Assert.Contains("Category Solitaire-0 is null", printed);
+        var built = fresh.CategoryGroups[0].Categories;
+        Assert.False(built[0].Active);
+        Assert.Same(spider, built[1].Descriptor);
+        Assert.True(built[1].Active);
     }
 
     [Fact]

@@ -59,15 +59,14 @@ namespace MatchThree
                 categoryGroup.GroupId = j;
                 for (int i = 0; i < LevelManagerService.CategoryGroups[j].Categories.Count; i++)
                 {
+                    var category = GetCategory(categoryGroup, i);
                     if (LevelManagerService.CategoryGroups[j].Categories[i] == null)
                     {
                         Debug.LogError("Error : Category " + LevelManagerService.CategoryGroups[j].Name + "-" + i + " is null, please check in kernel scene");
-                        // A null slot is skipped, but a later valid index then exceeds the
-                        // category count and GetCategory returns null.
+                        // A null slot keeps its view model, hidden, so later indexes still line up.
                         continue;
                     }
 
-                    var category = GetCategory(categoryGroup, i);
                     category.GroupId = j;
                     category.Id = i;
                     category.Active = true;
