@@ -350,12 +350,16 @@ namespace uFrame.MVVM
         }
 
         /// <summary>
-        /// The view type named after the view model (CategoryViewModel: CategoryView), on a new
-        /// GameObject under this view.
+        /// The view named after the view model (CategoryViewModel: CategoryView): made from the
+        /// prefab asset of that name where there is one, as Resources would hand it, else that view
+        /// type on a new GameObject under this view.
         /// </summary>
         public ViewBase InstantiateView(ViewModel viewModel)
         {
             var typeName = viewModel.GetType().FullName.Replace("ViewModel", "View");
+            var prefab = Engine.objects.FirstOrDefault(o => o.isAsset && o.name == typeName.Split('.').Last());
+            if (prefab != null)
+                return InstantiateView(prefab, viewModel);
             var go = new GameObject(typeName.Split('.').Last());
             go.transform.SetParent(transform);
             var view = (ViewBase)go.AddComponent(viewModel.GetType().Assembly.GetType(typeName));

@@ -88,6 +88,12 @@ public class LevelSelectTests
         var made = view.GetComponentsInChildren<CategoryView>();
         Assert.Equal(group.Categories, made.Select(v => v.ViewModelObject));
         Assert.All(made, v => Assert.Same(v, v.ViewModelObject.View));
+
+        var category = group.Categories[0];
+        category.Descriptor = category.Descriptor;
+        Assert.Equal("Klondike", made[0].TxtCategoryName.text);
+        category.Active = false;
+        Assert.False(made[0].gameObject.activeSelf);
     }
 
     private class LevelSlotProbe : LevelSlotController
