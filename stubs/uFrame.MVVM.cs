@@ -357,10 +357,11 @@ namespace uFrame.MVVM
         public ViewBase InstantiateView(ViewModel viewModel)
         {
             var typeName = viewModel.GetType().FullName.Replace("ViewModel", "View");
-            var prefab = Engine.objects.FirstOrDefault(o => o.isAsset && o.name == typeName.Split('.').Last());
+            var viewName = typeName.Split('.').Last();
+            var prefab = Engine.objects.FirstOrDefault(o => o.isAsset && o.name == viewName);
             if (prefab != null)
                 return InstantiateView(prefab, viewModel);
-            var go = new GameObject(typeName.Split('.').Last());
+            var go = new GameObject(viewName);
             go.transform.SetParent(transform);
             var view = (ViewBase)go.AddComponent(viewModel.GetType().Assembly.GetType(typeName));
             view.ViewModelObject = viewModel;
