@@ -14,7 +14,7 @@ public class SerializationTests
     public void DeepStreamsRestoreValuesCategoriesAndSlots()
     {
         var stream = new InMemorySerializerStream { DeepSerialize = true };
-        var group = new CategoryGroupViewModel(null) { GroupId = 2 };
+        var group = new CategoryGroupViewModel(null) { GroupId = 2, Name = "Solitaire" };
         group.Categories.Add(Category(0));
         group.Categories.Add(Category(1));
         group.Write(stream);
@@ -29,6 +29,7 @@ public class SerializationTests
         readPage.Read(stream);
 
         Assert.Equal(2, readGroup.GroupId);
+        Assert.Equal("Solitaire", readGroup.Name);
         Assert.Equal(new[] { 0, 1 }, readGroup.Categories.Select(c => c.Id));
         var category = readGroup.Categories[1];
         Assert.True(category.IsUnlocked && category.Active);

@@ -75,11 +75,9 @@ namespace MatchThree {
             this._Categories = new uFrame.MVVM.ModelCollection<CategoryViewModel>(this, "Categories");
         }
         
-        /// <summary>
-        /// Name is never read or written, so after loading it keeps whatever value it had before.
-        /// </summary>
         public override void Read(uFrame.Serialization.ISerializerStream stream) {
             base.Read(stream);
+            this.Name = stream.DeserializeString("Name");
             this.GroupId = stream.DeserializeInt("GroupId");
             // Categories are only replaced on deep loads; each saved category restores its own
             // fields through its own Read.
@@ -93,8 +91,9 @@ namespace MatchThree {
         
         public override void Write(uFrame.Serialization.ISerializerStream stream) {
             base.Write(stream);
+            stream.SerializeString("Name", Name);
             stream.SerializeInt("GroupId", GroupId);
-            // A shallow save stores only GroupId; the categories must be saved with a deep stream
+            // A shallow save stores only Name and GroupId; the categories must be saved with a deep stream
             // to survive a reload.
             if (stream.DeepSerialize) {
                 stream.SerializeArray("Categories", Categories);
