@@ -37,6 +37,8 @@ public class ScreenTests
         Host.RunFrames(3);
         Assert.Equal(new[] { "DefaultProjectKernelScene", "IntroScene" }, SceneManager.LoadedScenes);
         Assert.Contains("IntroScene: Intro", Host.Screen());
+        uFrameKernel.EventAggregator.Publish(new ScreenDebugLog { Message = "after" });
+        Assert.Equal("second \nfirst \n", scene.ScreenDebugLog.text);
     }
 
     private static T Grid<T>(float width, int columns, float cell, float spacing, int left = 0) where T : Component

@@ -23,6 +23,8 @@ namespace MatchThree
 
         private int _currentSubscreen;
 
+        private System.IDisposable _debugLogSubscription;
+
         public Text ScreenDebugLog;
 
         public GameObject Log;
@@ -59,7 +61,7 @@ namespace MatchThree
                 SubScreens.Add(SubScreensContainer.GetChild(i).gameObject);
             }
 
-            this.OnEvent<ScreenDebugLog>()
+            _debugLogSubscription = this.OnEvent<ScreenDebugLog>()
             .Subscribe(data =>
             {
                 // Newest message goes on top; the text grows without limit.
@@ -104,6 +106,13 @@ namespace MatchThree
                 if (i == index)
                     SystemName.text = SubScreens[i].name;
             }
+        }
+
+        void OnDestroy()
+        {
+            // The scene is unloaded: stop writing debug lines to its destroyed texts.
+            if (_debugLogSubscription != null)
+                _debugLogSubscription.Dispose();
         }
 
         public void NextSubScreen()
