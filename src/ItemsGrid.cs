@@ -23,9 +23,8 @@ public class ItemsGrid : MonoBehaviour {
 		_thisGroup.startCorner = GridLayoutGroup.Corner.UpperLeft;
 		_thisGroup.startAxis = GridLayoutGroup.Axis.Horizontal;
 		_thisGroup.childAlignment = TextAnchor.UpperLeft;
-		// Container 400 and 3 cells of 100 give spacing 50; a constraintCount of 1 divides by
-		// zero.
-		_thisGroup.spacing = new Vector2((groupContainer.rect.width - (_thisGroup.constraintCount * _thisGroup.cellSize.x)) / (_thisGroup.constraintCount - 1), _thisGroup.spacing.y);
+		// Container 400 and 3 cells of 100 give spacing 50; a constraintCount of 1 divides by one.
+		_thisGroup.spacing = new Vector2((groupContainer.rect.width - (_thisGroup.constraintCount * _thisGroup.cellSize.x)) / Mathf.Max(1, _thisGroup.constraintCount - 1), _thisGroup.spacing.y);
 		_thisGroup.padding.left = 0;_thisGroup.padding.right = 0;
 		gameObject.SetActive(false);
 		gameObject.SetActive(true);

@@ -330,6 +330,11 @@ namespace UnityEngine
         {
             return (int)Math.Ceiling(f);
         }
+
+        public static int Max(int a, int b)
+        {
+            return Math.Max(a, b);
+        }
     }
 
     public static class Debug
