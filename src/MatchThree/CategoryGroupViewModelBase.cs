@@ -93,8 +93,8 @@ namespace MatchThree {
             base.Write(stream);
             stream.SerializeString("Name", Name);
             stream.SerializeInt("GroupId", GroupId);
-            // A shallow save stores only Name and GroupId; the categories must be saved with a deep stream
-            // to survive a reload.
+            // A shallow save stores only Name and GroupId; the categories must be saved with a deep
+            // stream to survive a reload.
             if (stream.DeepSerialize) {
                 stream.SerializeArray("Categories", Categories);
             }
