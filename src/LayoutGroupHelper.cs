@@ -33,11 +33,11 @@ public class LayoutGroupHelper : MonoBehaviour {
 			Debug.Log("404 Grid Layout Group not found");
 			return;
 		}
-		RectTransform rr = gameObject.GetComponent<RectTransform>();
+		RectTransform rectTransform = gameObject.GetComponent<RectTransform>();
 		// Left-edge pivot makes localPosition.x the grid's left edge.
-		rr.pivot = new Vector2(0,0.5f);
+		rectTransform.pivot = new Vector2(0,0.5f);
 		// Shifts left by half a cell plus the left padding; cell 200, padding 10 gives x = -110.
-		rr.localPosition = new Vector3(0 - thisGroup.cellSize.x / 2 - thisGroup.padding.left, rr.localPosition.y,0);
+		rectTransform.localPosition = new Vector3(0 - thisGroup.cellSize.x / 2 - thisGroup.padding.left, rectTransform.localPosition.y,0);
 	}
 
 	public void ArrangePageGrid()

@@ -134,9 +134,9 @@ namespace MatchThree
             {
                 // Cascade indices run across the columns first: with 7 columns, index 9 gives
                 // column 2, row 1.
-                var cIndex = Mathf.FloorToInt(index * 1f / Cascades.Count);
-                var xIndex = index % Cascades.Count;
-                return Cascades[xIndex].Slots[cIndex];
+                var slotIndex = Mathf.FloorToInt(index * 1f / Cascades.Count);
+                var cascadeIndex = index % Cascades.Count;
+                return Cascades[cascadeIndex].Slots[slotIndex];
             }
             // Reached for any other place; callers of GetSlotVM in this file read View straight
             // off the result.

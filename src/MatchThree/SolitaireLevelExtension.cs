@@ -11,9 +11,9 @@ namespace MatchThree
         /// Keeps the order and any repeats of the positions: [2, 0] gives cards[2] then cards[0]. A
         /// position outside cards throws.
         /// </summary>
-        public static List<SolitaireCard> ToCards(this ListOfCard listIOfCard, List<SolitaireCard> cards)
+        public static List<SolitaireCard> ToCards(this ListOfCard listOfCard, List<SolitaireCard> cards)
         {
-            return listIOfCard.Cards.Select(index => cards[index]).ToList();
+            return listOfCard.Cards.Select(index => cards[index]).ToList();
         }
     }
 

@@ -43,8 +43,8 @@ namespace MatchThree
             var inputs = new List<SolitaireHintInput>();
             // The board is rebuilt from the level's start by replaying the moves made so far, so
             // hints reflect the current state.
-            var fb = (LevelDescriptor as SpiderSolitaireLevel).GetBoardAtMoves(Moves.ToList());
-            var hints = new SpiderSolitaireHints(fb, 3);
+            var board = (LevelDescriptor as SpiderSolitaireLevel).GetBoardAtMoves(Moves.ToList());
+            var hints = new SpiderSolitaireHints(board, 3);
             hints.CascadeToCasecadeMoves.ForEach(
                 move =>
                     {
@@ -79,8 +79,8 @@ namespace MatchThree
                 // and the row is index divided by it. With 10 columns, index 23 is row 2 of column
                 // 3.
                 var slotIndex = Mathf.FloorToInt((index * 1.0f) / Cascades.Count);
-                var casceIndex = index % Cascades.Count;
-                return Cascades[casceIndex].Slots[slotIndex];
+                var cascadeIndex = index % Cascades.Count;
+                return Cascades[cascadeIndex].Slots[slotIndex];
             }
             // Places other than foundations and cascades have no slot here, so the caller gets
             // null.
