@@ -66,7 +66,7 @@ namespace MatchThree
             get
             {
                 // Returns only CategoryViewModel entries from the injected manager.
-                return CategoryViewModelManager.OfType<CategoryViewModel> ();;
+                return CategoryViewModelManager.OfType<CategoryViewModel> ();
             }
         }
         

@@ -58,7 +58,7 @@ namespace MatchThree
             get
             {
                 // Returns only CategoryGroupViewModel entries.
-                return CategoryGroupViewModelManager.OfType<CategoryGroupViewModel> ();;
+                return CategoryGroupViewModelManager.OfType<CategoryGroupViewModel> ();
             }
         }
         

@@ -82,7 +82,7 @@ namespace MatchThree
             get
             {
                 // Filters by type, so any view model in the manager that is not a root is skipped.
-                return LevelSelectRootViewModelManager.OfType<LevelSelectRootViewModel> ();;
+                return LevelSelectRootViewModelManager.OfType<LevelSelectRootViewModel> ();
             }
         }
         

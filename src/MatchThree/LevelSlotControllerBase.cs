@@ -78,7 +78,7 @@ namespace MatchThree
             {
                 // Only LevelSlotViewModel entries are returned; other types in the manager are
                 // ignored.
-                return LevelSlotViewModelManager.OfType<LevelSlotViewModel> ();;
+                return LevelSlotViewModelManager.OfType<LevelSlotViewModel> ();
             }
         }
         

@@ -59,7 +59,7 @@ namespace MatchThree
             get
             {
                 // Only PageViewModel entries are returned from the manager.
-                return PageViewModelManager.OfType<PageViewModel> ();;
+                return PageViewModelManager.OfType<PageViewModel> ();
             }
         }
         
