@@ -3,8 +3,7 @@ using UnityEngine;
 namespace MatchThree
 {
     /// <summary>
-    /// Concrete slot model; its saved state and bindings come entirely from LevelSlotViewModelBase,
-    /// which is not shown here.
+    /// Concrete slot model; its saved state and bindings come entirely from LevelSlotViewModelBase.
     /// </summary>
     public class LevelSlotViewModel : LevelSlotViewModelBase
     {
